@@ -17,8 +17,8 @@ namespace Microsoft.Extensions.DependencyInjection
             // Lazy query: each foreach below and every later enumeration of the options value
             // re-reads configuration and re-filters. Entries under "DatabaseServer" come first, so
             // on duplicates by ConnectionSetting.EqualityComparer the section's entry is kept.
-            IEnumerable<ConnectionSetting> connectionSettings = (configuration.GetSection("DatabaseServer").Get<IEnumerable<ConnectionSetting>>() ?? Enumerable.Empty<ConnectionSetting>())
-                .Concat(configuration.Get<IEnumerable<ConnectionSetting>>() ?? Enumerable.Empty<ConnectionSetting>())
+            IEnumerable<ConnectionSetting> connectionSettings = new[] { configuration }.SelectMany(c => (c.GetSection("DatabaseServer").Get<IEnumerable<ConnectionSetting>>() ?? Enumerable.Empty<ConnectionSetting>())
+                .Concat(c.Get<IEnumerable<ConnectionSetting>>() ?? Enumerable.Empty<ConnectionSetting>()))
                 .Where(cs => cs != null && !string.IsNullOrWhiteSpace(cs.ConnectionString))
                 .Distinct(ConnectionSetting.EqualityComparer);
 

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace VelraTro.Model
+{
+    public class ConnectionSetting
+    {
+        public static readonly IEqualityComparer<ConnectionSetting> EqualityComparer = EqualityComparer<ConnectionSetting>.Create((a, b) => a.ConnectionString == b.ConnectionString, cs => cs.ConnectionString.GetHashCode());
+
+        public string ConnectionString { get; set; }
+
+        public string ProviderName { get; set; } = string.Empty;
+
+        public DatabaseAccess Access { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace VelraTro.Model
+{
+    public class DataAccessOptions
+    {
+        public IEnumerable<ConnectionSetting> ConnectionSettings { get; set; }
+    }
+}

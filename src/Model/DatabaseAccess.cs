@@ -1,0 +1,8 @@
+namespace VelraTro.Model
+{
+    public enum DatabaseAccess
+    {
+        ReadWrite,
+        ReadOnly
+    }
+}
