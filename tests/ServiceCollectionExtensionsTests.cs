@@ -29,6 +29,7 @@ namespace VelraTro.Tests
                 ["e:ConnectionString"] = "mongodb://o",
                 ["e:ProviderName"] = "MongoDB.Driver.MongoClient",
                 ["f:ConnectionString"] = "x",
+                ["f:ProviderName"] = null,
                 ["g:ConnectionString"] = " "
             }).Build();
 

@@ -8,7 +8,7 @@ namespace VelraTro.Model
 
         public string ConnectionString { get; set; }
 
-        public string ProviderName { get; set; } = string.Empty;
+        public string ProviderName { get => field ?? string.Empty; set; }
 
         public DatabaseAccess Access { get; set; }
     }
